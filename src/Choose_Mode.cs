@@ -68,9 +68,9 @@ public class Choose_Mode : MonoBehaviour {
 		PlayerPrefs.SetInt ("FreeMode", 1);
 	
 		if (PlayerPrefs.GetInt ("BuyFreeMode") == 0) {
-			// The check is strictly greater than 2500, so exactly 2500 coins is refused. A
+			// Exactly 2500 coins is enough. A
 			// successful purchase does not load the scene; the next tap does.
-			if (PlayerPrefs.GetInt ("Total_Coin") > 2500) {
+			if (PlayerPrefs.GetInt ("Total_Coin") >= 2500) {
 				PlayerPrefs.SetInt ("Total_Coin", PlayerPrefs.GetInt ("Total_Coin") - 2500);
 				PlayerPrefs.SetInt ("BuyFreeMode", 123445);
 				Alert.enabled = false;

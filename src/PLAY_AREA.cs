@@ -51,6 +51,7 @@ public class PLAY_AREA : MonoBehaviour
 
 		LevelUpCar();
 		ControllerTexset();
+		FindObjectOfType<RCC_MobileButtons>().ChangeController(PlayerPrefs.GetInt("Controller"));
 		VolumeONOFF();
 		
 		// Only one AudioListener may be active, so the persistent sound object's listener is

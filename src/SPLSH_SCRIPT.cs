@@ -31,6 +31,10 @@ public class SPLSH_SCRIPT : MonoBehaviour
         {musicOnOff();
             PlayerPrefs.SetInt("FCheck", 50);
             PlayerPrefs.SetInt("sound1", 0);PlayerPrefs.SetInt("soundImage", 0);
+            // Car 0 is the free car; each car's stats go to level 8, and a video unlock of car id needs level 2 x id.
+            PlayerPrefs.SetInt("0UnLock", 1);PlayerPrefs.SetInt("Level", 1);PlayerPrefs.SetInt("unlockLevel", 1);
+            for (int id = 0; id < 4; id++)
+            {PlayerPrefs.SetInt(id + "SpeedLevel", 8);PlayerPrefs.SetInt(id + "BrakeLevel", 8);PlayerPrefs.SetInt(id + "SteeringLevel", 8);PlayerPrefs.SetInt("CarUnlock" + id, 2 * id);}
          }
 
         int tempAllSound = PlayerPrefs.GetInt("allSound");
