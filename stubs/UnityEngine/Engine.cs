@@ -59,7 +59,7 @@ namespace UnityEngine {
 			}
 			Send ("Update");
 			foreach (Routine r in routines.ToArray ()) {
-				if (!r.stopped && r.owner && (r.wait -= Time.deltaTime) <= 0.0001f) {
+				if (!r.stopped && r.owner && (r.wait -= Time.deltaTime) <= 0.001f) {
 					r.Step ();
 				}
 			}
