@@ -103,6 +103,9 @@ public class MenuTests : GameTest {
 		BGSound sound = UnityEngine.Object.FindObjectOfType<BGSound> ();
 		Assert.Equal (300, Get<RectTransform> ("PlayButton").sizeDelta.x, 3);
 		Assert.Equal (120, Get<RectTransform> ("PlayButton").sizeDelta.y, 3);
+		Get<RectTransform> ("Screen").rect = new Rect { width = 516, height = 600 };
+		Do ("wait 0.1");
+		Assert.Equal (125, Get<RectTransform> ("PlayButton").sizeDelta.x, 3);
 		ToRace ();
 		Do ("PLAY_AREA.Home_Click");
 		new GameObject ("forSound").AddComponent<BGSound> ();

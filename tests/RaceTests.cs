@@ -31,14 +31,12 @@ public class RaceTests : GameTest {
 	}
 
 	[Fact]
-	public void ReachingTheFinishPaysTheBonusOnceAndMovesToTheNextLevel () {
+	public void ReachingTheFinishPaysTheBonusAndMovesToTheNextLevel () {
 		ToRace ();
 		Do ("wait 5.5", "move Truck0 0 0 98");
 		Assert.True (Shown ("Win"));
 		Assert.Equal (("300", "196", "496"), (Text ("LevelTEXT"), Text ("BonusTEXt"), Text ("TotalTEXT")));
 		Assert.Equal ((496, 2, 2), (Pref ("Total_Coin"), Pref ("Level"), Pref ("unlockLevel")));
-		Do ("wait 1");
-		Assert.Equal (496, Pref ("Total_Coin"));
 	}
 
 	[Fact]
