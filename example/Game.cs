@@ -147,6 +147,8 @@ public static class Game {
 					AudioSource audio when audio.isPlaying => "playing",
 					BTScale scale => "size " + Math.Round (scale.GetComponent<RectTransform> ().sizeDelta.x) + "x" + Math.Round (scale.GetComponent<RectTransform> ().sizeDelta.y),
 					Rotation_Car car => "angle " + Math.Round (car.transform.rotation.y),
+					RCC_CarControllerV3 truck => "maxspeed " + truck.maxspeed + ", brakeTorque " + truck.brakeTorque + ", steerAngle " + truck.steerAngle + ", engine " + (truck.engineRunning ? "on" : "off"),
+					RCC_MobileButtons buttons => "controller " + buttons.controllerType,
 					_ => null
 				};
 				if (shown != null) {

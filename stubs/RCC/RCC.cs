@@ -11,7 +11,6 @@ public class RCC_CarControllerV3 : MonoBehaviour {
 
 	public void KillOrStartEngine () {
 		engineRunning = !engineRunning;
-		Debug.Log ("engine " + (engineRunning ? "on" : "off"));
 	}
 }
 
@@ -21,6 +20,5 @@ public class RCC_MobileButtons : MonoBehaviour {
 
 	public void ChangeController (int index) {
 		controllerType = index;
-		Debug.Log ("controller " + index);
 	}
 }
