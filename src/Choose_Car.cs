@@ -349,6 +349,7 @@ public class Choose_Car : MonoBehaviour {
 		User_Car [_Current].SetActive (true);
 
 		PlayerPrefs.SetInt ("MyCar", ID);
+		ShowCarDetail ();
 	}
 	
 	public void upgradeNoClick () {

@@ -50,6 +50,11 @@ public class ShowroomTests : GameTest {
 		PlayerPrefs.SetInt ("CarSteeringLevel0", 8);
 		Do ("Choose_Car.SteeringPlusClick");
 		Assert.False (Shown ("UpgradeAlert"));
+
+		// Another car shows its own fills and prices, so the dialog quotes what is charged.
+		Do ("Choose_Car.Forword", "Choose_Car.SpeedPlusClick");
+		Assert.Equal (("300", "300"), (Text ("SpeedCoinText"), Text ("CoinUpgradeext")));
+		Assert.Equal (0f, Get<Image> ("SpeedFill").fillAmount);
 	}
 
 	[Fact]
