@@ -15,7 +15,7 @@ public class PLAY_AREA : MonoBehaviour
 	public Texture[]  Tilt;
 	public RawImage SoundImg;
 	public Texture[]  Sound;
-	private bool gameFinish=true;
+	private bool gameRunning=true;
 	public Text Timer;	private float TimerCounter = 100;
 	public Text MeterText;
 	public Canvas Lose;
@@ -116,8 +116,8 @@ public class PLAY_AREA : MonoBehaviour
 	
 	
 	void Update(){
-	// gameFinish is true while playing; win or lose clears it, freezing the clock.
-	if(gameFinish){	
+	// Win or lose clears gameRunning, freezing the clock.
+	if(gameRunning){	
 	 if(!GoNum){
 		if(PlayerPrefs.GetInt("FreeMode")==0)
 			{Time_StarDisplay();}
@@ -296,13 +296,13 @@ public class PLAY_AREA : MonoBehaviour
     	int TotalCoin = levelEnd+TimeCoin;
     	LevelTEXT.text = levelEnd.ToString();BonusTEXt.text = TimeCoin.ToString();TotalTEXT.text = TotalCoin.ToString();
     	PlayerPrefs.SetInt("Total_Coin", PlayerPrefs.GetInt("Total_Coin") + TotalCoin);
-    	Win.enabled = true;	gameFinish=false; AudioListener.volume=0f;
+    	Win.enabled = true;	gameRunning=false; AudioListener.volume=0f;
 		levelUpValueSet();
     	GameObject thisOBJ = GameObject.Find("Mobile_AD");
          if (thisOBJ)
           {GoogleMobileAdsDemoScript temp = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();temp.Show_I();}
     }
-    public void Game_over(){    	gameFinish=false;Lose.enabled = true;AudioListener.volume=0f;
+    public void Game_over(){    	gameRunning=false;Lose.enabled = true;AudioListener.volume=0f;
     	// Making the truck kinematic stops physics from moving it after the loss.
     	GetComponent<RMCSmoothCamera>().UserTruck[PlayerPrefs.GetInt("MyCar")].GetComponent<Rigidbody>().isKinematic = true;
     	GameObject thisOBJ = GameObject.Find("Mobile_AD");
