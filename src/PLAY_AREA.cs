@@ -74,7 +74,7 @@ public class PLAY_AREA : MonoBehaviour
 
 	    GameObject thisOBJE = GameObject.Find("Mobile_AD");if (thisOBJE)
       {
-        GoogleMobileAdsDemoScript temp = thisOBJE.GetComponent<GoogleMobileAdsDemoScript>();temp.FreeCan.enabled = false;temp.HideBannerAds();}
+        GoogleMobileAdsDemoScript AD = thisOBJE.GetComponent<GoogleMobileAdsDemoScript>();AD.FreeCan.enabled = false;AD.HideBannerAds();}
 
       StartCoroutine("GoNumbers");		
 	}
@@ -84,10 +84,10 @@ public class PLAY_AREA : MonoBehaviour
 		int tempSound = PlayerPrefs.GetInt("soundImage");if (tempSound != 1)
         {
 	           GameObject thisOBJ = GameObject.Find("forSound");if (thisOBJ)
-               {BGSound temp1 = thisOBJ.GetComponent<BGSound>();temp1.bgStop();temp1.playAreaPlay();}
+               {BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();BS.playAreaPlay();}
        		SoundImg.texture = Sound[1];}else{
        			GameObject thisOBJ = GameObject.Find("forSound");if (thisOBJ)
-               {BGSound temp1 = thisOBJ.GetComponent<BGSound>();temp1.bgStop();temp1.playAreaStop();}
+               {BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();BS.playAreaStop();}
        			SoundImg.texture = Sound[0];}
 	}
 	public void musicOnOff()
@@ -97,7 +97,7 @@ public class PLAY_AREA : MonoBehaviour
         if (tempClickSound==0)
         {
         	GameObject thisOBJ = GameObject.Find("forSound");if (thisOBJ)
-               {BGSound temp1 = thisOBJ.GetComponent<BGSound>();temp1.bgStop();temp1.playAreaStop();}
+               {BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();BS.playAreaStop();}
        		SoundImg.texture = Sound[0];
             PlayerPrefs.SetInt("sound1", 1);
             PlayerPrefs.SetInt("allSound", 1);
@@ -106,7 +106,7 @@ public class PLAY_AREA : MonoBehaviour
         else
         {
         	GameObject thisOBJ = GameObject.Find("forSound");if (thisOBJ)
-               {BGSound temp1 = thisOBJ.GetComponent<BGSound>();temp1.bgStop();temp1.playAreaPlay();}
+               {BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();BS.playAreaPlay();}
        		SoundImg.texture = Sound[1];
             PlayerPrefs.SetInt("sound1", 0);
             PlayerPrefs.SetInt("allSound", 1);
@@ -219,8 +219,8 @@ public class PLAY_AREA : MonoBehaviour
 		Application.LoadLevel("Splce_Scrren");Time.timeScale = 1;
 		AudioListener.volume=1f;
 	    GameObject thisOBJ = GameObject.Find("Mobile_AD");if (thisOBJ)
-         {GoogleMobileAdsDemoScript temp = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();
-          temp.Show_I();}
+         {GoogleMobileAdsDemoScript AD = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();
+          AD.Show_I();}
 		GameObject thisOBJF = GameObject.Find("forSound");
         if (thisOBJF)
         {Destroy(this.gameObject.GetComponent<AudioListener>());
@@ -300,30 +300,30 @@ public class PLAY_AREA : MonoBehaviour
 		levelUpValueSet();
     	GameObject thisOBJ = GameObject.Find("Mobile_AD");
          if (thisOBJ)
-          {GoogleMobileAdsDemoScript temp = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();temp.Show_I();}
+          {GoogleMobileAdsDemoScript AD = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();AD.Show_I();}
     }
     public void Game_over(){    	gameRunning=false;Lose.enabled = true;AudioListener.volume=0f;
     	// Making the truck kinematic stops physics from moving it after the loss.
     	GetComponent<RMCSmoothCamera>().UserTruck[PlayerPrefs.GetInt("MyCar")].GetComponent<Rigidbody>().isKinematic = true;
     	GameObject thisOBJ = GameObject.Find("Mobile_AD");
          if (thisOBJ)
-          {GoogleMobileAdsDemoScript temp = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();temp.Show_I();}
+          {GoogleMobileAdsDemoScript AD = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();AD.Show_I();}
     }
     public void Freew_Click(){
      ClickSound();
     	GameObject thisOBJ = GameObject.Find("Mobile_AD");
          if (thisOBJ)
-          {GoogleMobileAdsDemoScript temp = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();
+          {GoogleMobileAdsDemoScript AD = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();
           // The button is disabled only when the ad object exists, so without it the reward can be
           // tapped again.
-          temp.Free_Couin();FreeW.interactable = false;}
+          AD.Free_Couin();FreeW.interactable = false;}
     }
     public void Freel_Click(){
      ClickSound();
     	GameObject thisOBJ = GameObject.Find("Mobile_AD");
          if (thisOBJ)
-          {GoogleMobileAdsDemoScript temp = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();
-          temp.Free_Couin();Freel.interactable = false;}
+          {GoogleMobileAdsDemoScript AD = thisOBJ.GetComponent<GoogleMobileAdsDemoScript>();
+          AD.Free_Couin();Freel.interactable = false;}
     }
 	
 	private void ClickSound()
@@ -334,8 +334,8 @@ public class PLAY_AREA : MonoBehaviour
         { 
             GameObject thisOBJ = GameObject.Find("forSound");
             if (thisOBJ != null)
-            {BGSound temp = thisOBJ.GetComponent<BGSound>();
-            temp.BTEffect();}
+            {BGSound BS = thisOBJ.GetComponent<BGSound>();
+            BS.BTEffect();}
         }
     }
 	

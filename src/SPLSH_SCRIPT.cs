@@ -48,15 +48,15 @@ public class SPLSH_SCRIPT : MonoBehaviour
         }
 		
 		GameObject thisOBJF = GameObject.Find("Mobile_AD");if (thisOBJF)
-     {GoogleMobileAdsDemoScript temp1 = thisOBJF.GetComponent<GoogleMobileAdsDemoScript>();temp1.FreeCan.enabled = true;}
+     {GoogleMobileAdsDemoScript AD = thisOBJF.GetComponent<GoogleMobileAdsDemoScript>();AD.FreeCan.enabled = true;}
         StartCoroutine("Hide");
     }
     IEnumerator Hide()
 	{	yield return new WaitForSeconds(.1f);
 		GameObject thisOBJF = GameObject.Find("Mobile_AD");
          if (thisOBJF)
-         {GoogleMobileAdsDemoScript temp = thisOBJF.GetComponent<GoogleMobileAdsDemoScript>();
-          temp.FreeCan.enabled=true;temp.HideBannerAds();temp.HideBannerTop();}
+         {GoogleMobileAdsDemoScript AD = thisOBJF.GetComponent<GoogleMobileAdsDemoScript>();
+          AD.FreeCan.enabled=true;AD.HideBannerAds();AD.HideBannerTop();}
 	}
 	
 	void Update(){
@@ -127,7 +127,7 @@ public class SPLSH_SCRIPT : MonoBehaviour
         {
         	GameObject thisOBJ = GameObject.Find("forSound");
             // Unlike the play screen, this assumes forSound exists and throws if it is missing.
-            BGSound temp1 = thisOBJ.GetComponent<BGSound>();temp1.bgStop();		temp1.playAreaStop();
+            BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();		BS.playAreaStop();
        		SoundImg.texture = Sound[0];
             PlayerPrefs.SetInt("sound1", 1);						PlayerPrefs.SetInt("allSound", 1);
             PlayerPrefs.SetInt("soundImage", 1);					Debug.Log("off");
@@ -135,7 +135,7 @@ public class SPLSH_SCRIPT : MonoBehaviour
         else
         {
         	GameObject thisOBJ = GameObject.Find("forSound");
-            BGSound temp1 = thisOBJ.GetComponent<BGSound>();     temp1.bgPlay();		temp1.playAreaStop();
+            BGSound BS = thisOBJ.GetComponent<BGSound>();     BS.bgPlay();		BS.playAreaStop();
        		SoundImg.texture = Sound[1];				Debug.Log("on");
             PlayerPrefs.SetInt("sound1", 0);						PlayerPrefs.SetInt("allSound", 1);
             PlayerPrefs.SetInt("soundImage", 0);
@@ -145,10 +145,10 @@ public class SPLSH_SCRIPT : MonoBehaviour
 	/// soundImage not 1 plays menu music; 1 stops it. The play-area track is stopped either way.
 	/// </summary>
 	public void VolumeONOFF(){int tempSound = PlayerPrefs.GetInt("soundImage");if (tempSound != 1)
-            {GameObject thisOBJ = GameObject.Find("forSound");   BGSound temp1 = thisOBJ.GetComponent<BGSound>();
-       		temp1.bgPlay();		temp1.playAreaStop();				SoundImg.texture = Sound[1];}
-       		else{GameObject thisOBJ = GameObject.Find("forSound");   BGSound temp1 = thisOBJ.GetComponent<BGSound>();
-       			temp1.bgStop();		temp1.playAreaStop();			SoundImg.texture = Sound[0];}
+            {GameObject thisOBJ = GameObject.Find("forSound");   BGSound BS = thisOBJ.GetComponent<BGSound>();
+       		BS.bgPlay();		BS.playAreaStop();				SoundImg.texture = Sound[1];}
+       		else{GameObject thisOBJ = GameObject.Find("forSound");   BGSound BS = thisOBJ.GetComponent<BGSound>();
+       			BS.bgStop();		BS.playAreaStop();			SoundImg.texture = Sound[0];}
 	}
 	private void ClickSound()
     {
@@ -157,8 +157,8 @@ public class SPLSH_SCRIPT : MonoBehaviour
         { GameObject thisOBJ = GameObject.Find("forSound");
             if (thisOBJ != null)
             {
-            	BGSound temp = thisOBJ.GetComponent<BGSound>();
-            temp.BTEffect();
+            	BGSound BS = thisOBJ.GetComponent<BGSound>();
+            BS.BTEffect();
             }
         }
     }
