@@ -293,8 +293,7 @@ public class Choose_Car : MonoBehaviour {
 	/// here.
 	/// </summary>
 	void Update () {
-		int Coin = PlayerPrefs.GetInt ("Total_Coin");
-		CoinBox.text = Coin.ToString ();
+		CoinBox.text = PlayerPrefs.GetInt ("Total_Coin").ToString ();
 	}
 	public void close_upgre () {
 		UPMSG.enabled = false;
@@ -476,8 +475,7 @@ public class Choose_Car : MonoBehaviour {
 
 		// A sound1 value of 1 silences clicks. Any other value, including an unset 0, plays the
 		// effect. This needs an object named forSound that carries a BGSound component.
-		int Sound = PlayerPrefs.GetInt ("sound1");
-		if (Sound != 1) {
+		if (PlayerPrefs.GetInt ("sound1") != 1) {
 			GameObject SOBJ = GameObject.Find ("forSound");
 			if (SOBJ) {
 				BGSound BS = SOBJ.GetComponent<BGSound> ();

@@ -90,8 +90,7 @@ public class Choose_Mode : MonoBehaviour {
 
 	private void ClickSound () {
 
-		int Sound = PlayerPrefs.GetInt ("sound1");
-		if (Sound != 1) {
+		if (PlayerPrefs.GetInt ("sound1") != 1) {
 			GameObject SOBJ = GameObject.Find ("forSound");
 			if (SOBJ) {
 				BGSound BS = SOBJ.GetComponent<BGSound> ();

@@ -81,7 +81,7 @@ public class PLAY_AREA : MonoBehaviour
 	public void VolumeONOFF(){
 		// soundImage 1 means sound off; anything else, including the unset default 0, plays the
 		// play-area track.
-		int tempSound = PlayerPrefs.GetInt("soundImage");if (tempSound != 1)
+		if (PlayerPrefs.GetInt("soundImage") != 1)
         {
 	           GameObject thisOBJ = GameObject.Find("forSound");if (thisOBJ)
                {BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();BS.playAreaPlay();}
@@ -92,9 +92,8 @@ public class PLAY_AREA : MonoBehaviour
 	}
 	public void musicOnOff()
     {
-       int tempClickSound = PlayerPrefs.GetInt("sound1");
         // sound1 0 means on, so this branch turns sound off and stores 1 in all three keys.
-        if (tempClickSound==0)
+        if (PlayerPrefs.GetInt("sound1")==0)
         {
         	GameObject thisOBJ = GameObject.Find("forSound");if (thisOBJ)
                {BGSound BS = thisOBJ.GetComponent<BGSound>();BS.bgStop();BS.playAreaStop();}
@@ -328,9 +327,8 @@ public class PLAY_AREA : MonoBehaviour
 	
 	private void ClickSound()
     {
-        int tempClickSound = PlayerPrefs.GetInt("sound1");
         // sound1 1 means muted; 0 or unset plays the click.
-        if (tempClickSound!=1)
+        if (PlayerPrefs.GetInt("sound1")!=1)
         { 
             GameObject thisOBJ = GameObject.Find("forSound");
             if (thisOBJ != null)

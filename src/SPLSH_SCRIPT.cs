@@ -24,10 +24,9 @@ public class SPLSH_SCRIPT : MonoBehaviour
     // Use this for initialization
     void Start()
     {		Time.timeScale = 1;
-    	int tempTotalCoin = PlayerPrefs.GetInt("Total_Coin");
-    		CoinBox.text = tempTotalCoin.ToString();
+    		CoinBox.text = PlayerPrefs.GetInt("Total_Coin").ToString();
         //It is checking that to play music initial
-        int FirstClick = PlayerPrefs.GetInt("FCheck");if (FirstClick == 0)
+        if (PlayerPrefs.GetInt("FCheck") == 0)
         {musicOnOff();
             PlayerPrefs.SetInt("FCheck", 50);
             PlayerPrefs.SetInt("sound1", 0);PlayerPrefs.SetInt("soundImage", 0);
@@ -37,11 +36,10 @@ public class SPLSH_SCRIPT : MonoBehaviour
             {PlayerPrefs.SetInt(id + "SpeedLevel", 8);PlayerPrefs.SetInt(id + "BrakeLevel", 8);PlayerPrefs.SetInt(id + "SteeringLevel", 8);PlayerPrefs.SetInt("CarUnlock" + id, 2 * id);}
          }
 
-        int tempAllSound = PlayerPrefs.GetInt("allSound");
-        if (tempAllSound == 1)
+        if (PlayerPrefs.GetInt("allSound") == 1)
         {if (PlayerPrefs.GetInt("OneTimeSound")==0){VolumeONOFF();PlayerPrefs.SetInt("OneTimeSound", 12345);}
          else{
-        int tempSound = PlayerPrefs.GetInt("soundImage");if (tempSound != 1)
+        if (PlayerPrefs.GetInt("soundImage") != 1)
             { SoundImg.texture = Sound[1];}
         else{SoundImg.texture = Sound[0];}
             }
@@ -61,8 +59,7 @@ public class SPLSH_SCRIPT : MonoBehaviour
 	
 	void Update(){
 		// Read every frame so coins granted by the ad reward show without reloading the scene.
-		int tempTotalCoin = PlayerPrefs.GetInt("Total_Coin");
-    		CoinBox.text = tempTotalCoin.ToString();	
+    		CoinBox.text = PlayerPrefs.GetInt("Total_Coin").ToString();	
 
 	}
 	public void Open_Setting()
@@ -122,8 +119,7 @@ public class SPLSH_SCRIPT : MonoBehaviour
     public void AD_Close(){ClickSound();ADimg.enabled = false;}
 	public void musicOnOff()
     {
-       int tempClickSound = PlayerPrefs.GetInt("sound1");
-        if (tempClickSound==0)
+        if (PlayerPrefs.GetInt("sound1")==0)
         {
         	GameObject thisOBJ = GameObject.Find("forSound");
             // Unlike the play screen, this assumes forSound exists and throws if it is missing.
@@ -144,7 +140,7 @@ public class SPLSH_SCRIPT : MonoBehaviour
 	/// <summary>
 	/// soundImage not 1 plays menu music; 1 stops it. The play-area track is stopped either way.
 	/// </summary>
-	public void VolumeONOFF(){int tempSound = PlayerPrefs.GetInt("soundImage");if (tempSound != 1)
+	public void VolumeONOFF(){if (PlayerPrefs.GetInt("soundImage") != 1)
             {GameObject thisOBJ = GameObject.Find("forSound");   BGSound BS = thisOBJ.GetComponent<BGSound>();
        		BS.bgPlay();		BS.playAreaStop();				SoundImg.texture = Sound[1];}
        		else{GameObject thisOBJ = GameObject.Find("forSound");   BGSound BS = thisOBJ.GetComponent<BGSound>();
@@ -152,8 +148,7 @@ public class SPLSH_SCRIPT : MonoBehaviour
 	}
 	private void ClickSound()
     {
-        int tempClickSound = PlayerPrefs.GetInt("sound1");
-        if (tempClickSound!=1)
+        if (PlayerPrefs.GetInt("sound1")!=1)
         { GameObject thisOBJ = GameObject.Find("forSound");
             if (thisOBJ != null)
             {
